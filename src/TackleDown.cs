@@ -1,0 +1,473 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Capture trigger on a fleeing criminal. When the dog reaches it, the scene name picks the capture
+/// camera, unlock value and ad timing.
+/// </summary>
+public class TackleDown : MonoBehaviour {
+
+	public GameObject dog , levelComp;
+	/// <summary>
+	/// Stays true for the rest of this component's life, so callAds shows at most one ad per
+	/// capture object.
+	/// </summary>
+	bool displayAdsOnce = false;
+	void OnTriggerEnter(Collider col){
+		
+		// The tag is read from the root object, so a collider on any child of the dog counts as a
+		// capture.
+		if(col.transform.root.tag=="Player"){
+			
+			// The scene-name checks are independent ifs, not else-ifs, so every check that matches
+			// the scene runs.
+			if(Application.loadedLevelName == "Level01"){
+				StartCoroutine("delay");
+				// Marks level 1 as completed under the "visited" key; this is the only branch that
+				// writes it.
+				PlayerPrefs.SetInt("visited",2);
+			}
+
+
+			if(Application.loadedLevelName == "Level03"){
+				StartCoroutine("delay3");
+			}
+
+
+			// Immediate branches (levels 12, 14, 5, 7, 17, 11, 15) request the ad before the
+			// completion panel appears and activate it with no delay.
+			if(Application.loadedLevelName == "Level12"){
+				
+				dog.GetComponent<Animation>().Stop();
+				GameObject.Find("culpCamera").GetComponent<Camera>().enabled = true;
+				GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+				callAds();
+				GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+				
+				GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+				
+				// Stopping the spline mover ends the criminal's path movement so the capture
+				// animation plays in place.
+				gameObject.GetComponent<SWS.splineMove>().Stop();
+
+				dog.GetComponent<Animation>().Play("attack");
+				gameObject.GetComponent<Animator>().SetBool("caught",true);
+
+				// LevelUnlocked is written as an absolute value, not a maximum, so replaying an
+				// earlier level lowers the stored progress.
+				PlayerPrefs.SetInt("LevelUnlocked",13);
+				levelComp.SetActive(true);
+			}
+
+
+			if(Application.loadedLevelName == "Level06"){
+				StartCoroutine("delay6");
+			}
+
+			if(Application.loadedLevelName == "Level08"){
+				StartCoroutine("delay8");
+
+			}
+
+
+			if(Application.loadedLevelName=="Level14"){
+				
+				dog.GetComponent<Animation>().Stop();
+				GameObject.Find("culpCamera2").GetComponent<Camera>().enabled = true;
+				GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+				callAds();
+				GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+				
+				GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+				
+				gameObject.GetComponent<SWS.splineMove>().Stop();
+
+				dog.GetComponent<Animation>().Play("attack" );
+				gameObject.GetComponent<Animator>().SetBool("caught",true);
+				
+				PlayerPrefs.SetInt("LevelUnlocked",15);
+				levelComp.SetActive(true);
+			}
+
+			if(Application.loadedLevelName=="Level05"){
+				
+
+				dog.GetComponent<Animation>().Stop();
+				// Levels 5, 7 and 17 share the camera named "culpCamera 2", so each of those
+				// scenes needs an object with that exact name.
+				GameObject.Find("culpCamera 2").GetComponent<Camera>().enabled = true;
+				GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+				callAds();
+				GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+				
+				GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+				
+				gameObject.GetComponent<SWS.splineMove>().Stop();
+
+				dog.GetComponent<Animation>().Play("attack" );
+				gameObject.GetComponent<Animator>().SetBool("caught",true);
+				
+				PlayerPrefs.SetInt("LevelUnlocked",6);
+				levelComp.SetActive(true);
+			}
+
+
+			if(Application.loadedLevelName=="Level07"){
+				
+				dog.GetComponent<Animation>().Stop();
+				GameObject.Find("culpCamera 2").GetComponent<Camera>().enabled = true;
+				GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+				callAds();
+				GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+				
+				GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+				
+				gameObject.GetComponent<SWS.splineMove>().Stop();
+
+				dog.GetComponent<Animation>().Play("attack");
+				gameObject.GetComponent<Animator>().SetBool("caught",true);
+				
+				PlayerPrefs.SetInt("LevelUnlocked",8);
+				levelComp.SetActive(true);
+			}
+
+
+if(Application.loadedLevelName=="Level17"){
+				
+				dog.GetComponent<Animation>().Stop();
+				GameObject.Find("culpCamera 2").GetComponent<Camera>().enabled = true;
+				GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+				callAds();
+				GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+				
+				GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+				
+				gameObject.GetComponent<SWS.splineMove>().Stop();
+	
+				dog.GetComponent<Animation>().Play("attack");
+				gameObject.GetComponent<Animator>().SetBool("caught",true);
+				
+				PlayerPrefs.SetInt("LevelUnlocked",18);
+				levelComp.SetActive(true);
+			}
+			
+
+			
+			
+			
+			// Level11 matches twice, once here and once in a later branch, so both the delay11
+			// coroutine and the immediate sequence run on the same capture.
+			if(Application.loadedLevelName == "Level11"){
+				
+				StartCoroutine("delay11");
+			}
+			
+			
+			if(Application.loadedLevelName == "Level02"){
+				
+				StartCoroutine("delay2");
+			}
+
+			if(Application.loadedLevelName == "Level10"){
+				
+				StartCoroutine("delay10");
+
+				
+			}
+
+
+			if(Application.loadedLevelName == "Level09"){
+				
+				StartCoroutine("delay9");
+				
+				
+			}
+
+			if(Application.loadedLevelName == "Level11"){
+				
+				// Hides the vision cone and turns off the detection script so the criminal cannot
+				// detect anyone during the capture.
+				GameObject.Find("coneRenderer").GetComponent<MeshRenderer>().enabled = false;
+				
+				GameObject.Find("LeftEye - crim").GetComponent<Detection_Script>().enabled = false ;
+				
+				dog.GetComponent<Animation>().Stop();
+				GameObject.Find("culpCamera 3").GetComponent<Camera>().enabled = true;
+				GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+				callAds();
+				GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+				
+				GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+				
+				gameObject.GetComponent<SWS.splineMove>().Stop();
+
+				dog.GetComponent<Animation>().Play("attack");
+				// Level 11 sets caught_gun instead of caught, so its Animator needs that
+				// parameter.
+				gameObject.GetComponent<Animator>().SetBool("caught_gun",true);
+
+				// Here the value is 12; delay11, started earlier in this same trigger, stores 11
+				// when it runs.
+				PlayerPrefs.SetInt("LevelUnlocked",12);
+				levelComp.SetActive(true);
+			}
+			
+			if(Application.loadedLevelName == "Level04"){
+				StartCoroutine("delay4");
+			}
+			
+
+			if(Application.loadedLevelName=="Level15"){
+				
+				dog.GetComponent<Animation>().Stop();
+				GameObject.Find("culpCamera 8").GetComponent<Camera>().enabled = true;
+				GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+				callAds();
+				GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+				
+				GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+				
+				gameObject.GetComponent<SWS.splineMove>().Stop();
+
+				dog.GetComponent<Animation>().Play("attack" );
+				gameObject.GetComponent<Animator>().SetBool("caught",true);
+				
+				PlayerPrefs.SetInt("LevelUnlocked",16);
+				levelComp.SetActive(true);
+			}
+
+			
+			
+			
+			
+		}
+		
+	}
+	
+	/// <summary>
+	/// Delayed capture for level 1. It unlocks immediately, then waits 3 seconds so the attack
+	/// plays before the completion panel and the ad.
+	/// </summary>
+	IEnumerator delay () {
+		// for level 1
+		dog.GetComponent<Animation>().Stop();
+		GameObject.Find("culpCamera").GetComponent<Camera>().enabled = true;
+		GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+		GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+		
+		GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+		
+		gameObject.GetComponent<SWS.splineMove>().Stop();
+
+		dog.GetComponent<Animation>().Play("attack"  );
+		gameObject.GetComponent<Animator>().SetBool("caught",true);
+		
+		PlayerPrefs.SetInt("LevelUnlocked",2);
+
+		// Reads the value straight back as a log check that the unlock was stored.
+		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
+
+		
+		// Three seconds of scaled time. If timeScale is 0 the panel never appears.
+		yield return new WaitForSeconds (3);
+		levelComp.SetActive(true);
+		callAds();
+	}
+	
+	
+	/// <summary>
+	/// Level 2 stores 3; each delayN coroutine stores N+1.
+	/// </summary>
+	IEnumerator delay2 () {
+		dog.GetComponent<Animation>().Stop();
+		GameObject.Find("culpCamera").GetComponent<Camera>().enabled = true;
+		GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+		GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+		
+		GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+		
+		gameObject.GetComponent<SWS.splineMove>().Stop();
+
+		dog.GetComponent<Animation>().Play("attack" );
+		gameObject.GetComponent<Animator>().SetBool("caught",true);
+		
+		PlayerPrefs.SetInt("LevelUnlocked",3);
+
+		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
+		
+		yield return new WaitForSeconds (3);
+		levelComp.SetActive(true);
+		callAds();
+	}
+	IEnumerator delay3 () {
+		dog.GetComponent<Animation>().Stop();
+		GameObject.Find("culpCamera").GetComponent<Camera>().enabled = true;
+		GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+		GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+		
+		GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+		
+		gameObject.GetComponent<SWS.splineMove>().Stop();
+
+		dog.GetComponent<Animation>().Play("attack"  );
+		gameObject.GetComponent<Animator>().SetBool("caught",true);
+		
+		PlayerPrefs.SetInt("LevelUnlocked",4);
+
+		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
+		
+		yield return new WaitForSeconds (3);
+		levelComp.SetActive(true);
+		callAds();
+	}
+
+	IEnumerator delay4 () {
+		dog.GetComponent<Animation>().Stop();
+		GameObject.Find("culpCamera").GetComponent<Camera>().enabled = true;
+		GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+		GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+		
+		GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+		
+		gameObject.GetComponent<SWS.splineMove>().Stop();
+
+		dog.GetComponent<Animation>().Play("attack");
+		gameObject.GetComponent<Animator>().SetBool("caught",true);
+		
+		PlayerPrefs.SetInt("LevelUnlocked",5);
+
+		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
+		
+		yield return new WaitForSeconds (3);
+		levelComp.SetActive(true);
+		callAds();
+	}
+
+	
+	IEnumerator delay6 () {
+		dog.GetComponent<Animation>().Stop();
+		GameObject.Find("culpCamera").GetComponent<Camera>().enabled = true;
+		GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+		GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+		
+		GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+		
+		gameObject.GetComponent<SWS.splineMove>().Stop();
+
+		dog.GetComponent<Animation>().Play("attack" );
+		gameObject.GetComponent<Animator>().SetBool("caught",true);
+		
+		PlayerPrefs.SetInt("LevelUnlocked",7);
+
+		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
+		
+		yield return new WaitForSeconds (3);
+		levelComp.SetActive(true);
+		callAds();
+	}
+	
+	IEnumerator delay8 () {
+		dog.GetComponent<Animation>().Stop();
+		GameObject.Find("culpCamera").GetComponent<Camera>().enabled = true;
+		GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+		GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+		
+		GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+		
+		gameObject.GetComponent<SWS.splineMove>().Stop();
+
+		dog.GetComponent<Animation>().Play("attack");
+		gameObject.GetComponent<Animator>().SetBool("caught",true);
+		
+		PlayerPrefs.SetInt("LevelUnlocked",9);
+
+		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
+		
+		yield return new WaitForSeconds (3);
+		levelComp.SetActive(true);
+		callAds();
+	}
+	
+	IEnumerator delay9 () {
+		dog.GetComponent<Animation>().Stop();
+		GameObject.Find("culpCamera").GetComponent<Camera>().enabled = true;
+		GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+		GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+		
+		GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+		
+		gameObject.GetComponent<SWS.splineMove>().Stop();
+
+		dog.GetComponent<Animation>().Play("attack");
+		gameObject.GetComponent<Animator>().SetBool("caught",true);
+		
+		PlayerPrefs.SetInt("LevelUnlocked",10);
+
+		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
+		
+		yield return new WaitForSeconds (3);
+		levelComp.SetActive(true);
+		callAds();
+	}
+	
+	IEnumerator delay10 () {
+		dog.GetComponent<Animation>().Stop();
+		GameObject.Find("culpCamera").GetComponent<Camera>().enabled = true;
+		GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+		GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+		
+		GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+		
+		gameObject.GetComponent<SWS.splineMove>().Stop();
+
+		dog.GetComponent<Animation>().Play("attack");
+		gameObject.GetComponent<Animator>().SetBool("caught",true);
+		
+		PlayerPrefs.SetInt("LevelUnlocked",11);
+
+		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
+		
+		yield return new WaitForSeconds (3);
+		levelComp.SetActive(true);
+		callAds();
+	}
+
+	/// <summary>
+	/// Unlike the other delayed routines, this one stores the same number as the level, 11.
+	/// </summary>
+	IEnumerator delay11 () {
+		dog.GetComponent<Animation>().Stop();
+		GameObject.Find("culpCamera").GetComponent<Camera>().enabled = true;
+		GameObject.Find("GP").GetComponent<AudioSource>().enabled = false;
+		GameObject.Find("Level Complete").GetComponent<AudioSource>().enabled=true;
+		
+		GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
+		
+		gameObject.GetComponent<SWS.splineMove>().Stop();
+
+		dog.GetComponent<Animation>().Play("attack" );
+		gameObject.GetComponent<Animator>().SetBool("caught",true);
+		
+		PlayerPrefs.SetInt("LevelUnlocked",11);
+
+		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
+		
+		yield return new WaitForSeconds (3);
+		levelComp.SetActive(true);
+		callAds();
+	}
+
+	/// <summary>
+	/// Shows ad type 2 only on the first call; later calls just print.
+	/// </summary>
+	void callAds(){
+		print("In ads");
+		if (displayAdsOnce == false) {
+			displayAdsOnce = true;
+			// Read and never used; the "Ads" key is not changed here.
+			int localCount =PlayerPrefs.GetInt ("Ads");
+			ConsoliGSSUtills.showAd(2);
+		}
+	}
+	
+}
