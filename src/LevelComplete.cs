@@ -37,9 +37,9 @@ public class LevelComplete : MonoBehaviour {
         if (diffused) {
             diffuse.GetComponent<Image> ().fillAmount = diffuse.GetComponent<Image> ().fillAmount + 0.0075f;
         }
-        // Exact equality works only because Image clamps fillAmount at 1; once reached, this sets
-        // both flags on every later frame too.
-        if (diffuse.GetComponent<Image> ().fillAmount == 1) {
+        // Exact equality works only because Image clamps fillAmount at 1; both flags are set only
+        // the first time it is reached, so the completion below runs once.
+        if (diffuse.GetComponent<Image> ().fillAmount == 1 && !called) {
             once = true;
             called = true;
         }

@@ -97,10 +97,8 @@ public class LevelSelectionScript : MonoBehaviour,IGSSInAppPurchases {
 		StartCoroutine (startLoadingScreen ());
 		Application.LoadLevel ("Level05");
 	}
-	/// <summary>
-	/// This button does not destroy MM, unlike the others.
-	/// </summary>
 	public void level6Button(){
+		Destroy (GameObject.Find ("MM"));
 		StartCoroutine (startLoadingScreen ());
 		Application.LoadLevel ("Level06");
 	}
