@@ -279,7 +279,6 @@ namespace UnityEngine {
 	public class AnimationState {
 		internal AnimationClip clip;
 		internal bool playing;
-		public string name;
 		public float speed = 1;
 		public float length { get { return clip.length; } }
 	}
@@ -292,7 +291,7 @@ namespace UnityEngine {
 			get { return states.TryGetValue (name, out AnimationState state) ? state : null; }
 		}
 		public void AddClip (AnimationClip clip, string newName) {
-			states [newName] = new AnimationState { clip = clip, name = newName };
+			states [newName] = new AnimationState { clip = clip };
 		}
 		public bool Play (string animation) {
 			AnimationState state = this [animation];
