@@ -99,8 +99,8 @@ public class GameFail : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fires on every runner entry and has no flag, so a second entry repeats the whole sequence,
-	/// including another ad.
+	/// Fires on every runner entry and has no flag, so a second entry repeats the whole sequence;
+	/// callAds asks for the ad only once.
 	/// </summary>
 	void OnTriggerEnter(Collider col){
 		// Uses the root's tag, so a child collider of a runner also counts.
@@ -199,15 +199,15 @@ public class GameFail : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows an ad on every call; adsOnce only guards reading the "Ads" preference, whose value is
-	/// not used.
+	/// Shows an ad on the first call only; adsOnce also guards reading the "Ads" preference, whose
+	/// value is not used.
 	/// </summary>
 	void callAds(){
 
 		
-		ConsoliGSSUtills.showAd (2);
 			if(!adsOnce){
 
+			ConsoliGSSUtills.showAd (2);
 			adsOnce = true;
 			// PlayerPrefs.GetInt returns 0 when the "Ads" key does not exist.
 			int adsCount = PlayerPrefs.GetInt ("Ads");

@@ -85,12 +85,11 @@ public class LevelComplete : MonoBehaviour {
                 callAdsOnce = true;
                 callAds();
 
-                // These two levels are also in the earlier list, so this repeats that panel switch
-                // and logs the screen a second time.
+                // These two levels are also in the earlier list, so this repeats that panel switch;
+                // the screen is logged there only.
                 if (Application.loadedLevelName == "Level10" || Application.loadedLevelName == "Level13") {
                     diffuse.SetActive(false);
                     levelCompleted.SetActive(true);
-                    ConsoliAds.Instance.LogScreen("Level Completed " + Application.loadedLevelName);
                 }
 
 			}

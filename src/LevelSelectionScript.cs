@@ -24,8 +24,7 @@ public class LevelSelectionScript : MonoBehaviour,IGSSInAppPurchases {
 		// This flag makes the main menu show an ad once on the next visit, after which the menu
 		// clears it.
 		PlayerPrefs.SetInt ("ChartBoastPart", 1);
-		// With no saved value only the first level is unlocked; a value above level.Length would
-		// throw inside the loop.
+		// With no saved value only the first level is unlocked.
 		playerPrefUnlockValue = PlayerPrefs.GetInt ("LevelUnlocked",1);
 		print ("playerPrefUnlockValue : " + playerPrefUnlockValue);
 		for (int i = 0; i < playerPrefUnlockValue;i++){

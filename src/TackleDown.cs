@@ -147,7 +147,7 @@ if(Application.loadedLevelName=="Level17"){
 				dog.GetComponent<Animation>().Play("attack");
 				gameObject.GetComponent<Animator>().SetBool("caught",true);
 				
-				PlayerPrefs.SetInt("LevelUnlocked",18);
+				PlayerPrefs.SetInt("LevelUnlocked",17);
 				levelComp.SetActive(true);
 			}
 			

@@ -112,6 +112,7 @@ public class BombTests {
 			Assert.Equal (l.Item2, PlayerPrefs.GetInt ("LevelUnlocked"));
 			Assert.True (level.levelCompleted.activeSelf);
 			Assert.Equal (1, Scene.Count ("Ad asked: showAd 2"));
+			Assert.Equal (1, Scene.Count ("Analytics screen: Level Completed " + l.Item1));
 		}
 		foreach (var l in new[] { ("Level07", 8), ("Level16", 17), ("Level05", 0) }) {
 			Scene.Load (l.Item1);

@@ -54,7 +54,7 @@ public class CaptureTests {
 			("Level05", 6, true, "culpCamera 2"), ("Level06", 7, false, "culpCamera"), ("Level07", 8, true, "culpCamera 2"),
 			("Level08", 9, false, "culpCamera"), ("Level09", 10, false, "culpCamera"), ("Level10", 11, false, "culpCamera"),
 			("Level11", 12, true, "culpCamera 3"), ("Level12", 13, true, "culpCamera"), ("Level14", 15, true, "culpCamera2"),
-			("Level15", 16, true, "culpCamera 8"), ("Level17", 18, true, "culpCamera 2"),
+			("Level15", 16, true, "culpCamera 8"), ("Level17", 17, true, "culpCamera 2"),
 		};
 		foreach (var l in levels) {
 			Scene.Load (l.level);

@@ -55,6 +55,8 @@ public class FailTests {
 			fail.gameObject.SendMessage ("OnTriggerEnter", runner);
 			Assert.True (fail.failDailog.activeSelf && Scene.On ("culpCamerafail"));
 			Assert.Equal (1, Scene.Count ("Analytics screen: " + l.Item2 + " " + l.Item1));
+			fail.gameObject.SendMessage ("OnTriggerEnter", runner.transform.parent.gameObject.AddComponent<Collider> ());
+			Assert.Equal (1, Scene.Count ("Ad asked: showAd 2"));
 		}
 	}
 
