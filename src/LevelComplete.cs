@@ -59,19 +59,19 @@ public class LevelComplete : MonoBehaviour {
 				// Each completed level stores the next level number; Start in LevelSelectionScript
 				// unlocks that many buttons.
 				if (Application.loadedLevelName == "Level05") {
-					PlayerPrefs.SetInt ("LevelUnlocked", 6);
+					PlayerPrefs.SetInt ("LevelUnlocked", Mathf.Max(6, PlayerPrefs.GetInt("LevelUnlocked")));
 				}
 
 				if (Application.loadedLevelName == "Level07") {
-					PlayerPrefs.SetInt ("LevelUnlocked", 8);
+					PlayerPrefs.SetInt ("LevelUnlocked", Mathf.Max(8, PlayerPrefs.GetInt("LevelUnlocked")));
 				}
 
 				if (Application.loadedLevelName == "Level10") {
-					PlayerPrefs.SetInt ("LevelUnlocked", 11);
+					PlayerPrefs.SetInt ("LevelUnlocked", Mathf.Max(11, PlayerPrefs.GetInt("LevelUnlocked")));
 				}
 
 				if (Application.loadedLevelName == "Level13") {
-					PlayerPrefs.SetInt ("LevelUnlocked", 14);
+					PlayerPrefs.SetInt ("LevelUnlocked", Mathf.Max(14, PlayerPrefs.GetInt("LevelUnlocked")));
 				}
 			
 			print ("level complete");
@@ -215,11 +215,11 @@ public class LevelComplete : MonoBehaviour {
 
 		levelCompleted.SetActive (true);
 		if (Application.loadedLevelName == "Level07") {
-			PlayerPrefs.SetInt ("LevelUnlocked", 8);
+			PlayerPrefs.SetInt ("LevelUnlocked", Mathf.Max(8, PlayerPrefs.GetInt("LevelUnlocked")));
 		}
 
 		if (Application.loadedLevelName == "Level16") {
-			PlayerPrefs.SetInt ("LevelUnlocked", 17);
+			PlayerPrefs.SetInt ("LevelUnlocked", Mathf.Max(17, PlayerPrefs.GetInt("LevelUnlocked")));
 		}
 	
 	}

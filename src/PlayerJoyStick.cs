@@ -16,7 +16,7 @@ public class PlayerJoyStick : MonoBehaviour
     Vector3 joyDelta;
     Transform joyTrans;
     /// <summary>
-    /// The index of the touch currently holding the joystick, or -1 when no touch is tracked.
+    /// The fingerId of the touch currently holding the joystick, or -1 when no touch is tracked.
     /// </summary>
     int touchToWatch = -1;
     public bool isJoyStickTouched;
@@ -59,7 +59,7 @@ public class PlayerJoyStick : MonoBehaviour
                         {
                             isJoyStickTouched = true;
                             StaticVariables.isTouchPressed = true;
-                            touchToWatch = i;
+                            touchToWatch = Input.GetTouch(i).fingerId;
                             break;
                         }
                     }
@@ -75,9 +75,9 @@ public class PlayerJoyStick : MonoBehaviour
             }
             if (isJoyStickTouched && Input.touchCount > 0)
             {
-                // Movement is accepted only while the first touch stays in the left quarter of the
+                // Movement is accepted only while the tracked touch stays in the left quarter of the
                 // screen; otherwise the joystick resets.
-                if (Input.GetTouch(0).position.x < Screen.width / 4)
+                if (watchedTouch().position.x < Screen.width / 4)
                 {
                     joyTrans.position = moveJoyStick();
                     moveHorseWithRotation();
@@ -85,7 +85,9 @@ public class PlayerJoyStick : MonoBehaviour
                 else
                 {
                     isJoyStickTouched = false;
+                    StaticVariables.isTouchPressed = false;
                     joyTrans.position = joystickOrigionalpos;
+                    touchToWatch = -1;
                     runIdleAnim();
                 }
             }
@@ -97,8 +99,8 @@ public class PlayerJoyStick : MonoBehaviour
     /// </summary>
     Vector3 moveJoyStick()
     {
-        float newX = Input.GetTouch(touchToWatch).position.x / Screen.width,
-              newY = Input.GetTouch(touchToWatch).position.y / Screen.height;
+        float newX = watchedTouch().position.x / Screen.width,
+              newY = watchedTouch().position.y / Screen.height;
         Vector3 newPos = Vector3.ClampMagnitude(new Vector3(newX - joystickOrigionalpos.x,
                                                 newY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
         // Stick up and down maps to x and left and right to z; the turn uses z and the move uses
@@ -133,6 +135,22 @@ public class PlayerJoyStick : MonoBehaviour
             runWalkAnim(1);
         }
         return newPos;
+    }
+
+    /// <summary>
+    /// Touch indexes shift when an earlier touch lifts, so the tracked finger is found by its
+    /// fingerId; once it is gone, the first touch stands in for it.
+    /// </summary>
+    Touch watchedTouch()
+    {
+        foreach (Touch touch in Input.touches)
+        {
+            if (touch.fingerId == touchToWatch)
+            {
+                return touch;
+            }
+        }
+        return Input.GetTouch(0);
     }
 
     /// <summary>

@@ -21,18 +21,18 @@ public class RunTrigger : MonoBehaviour {
     {
 		    if(col.transform.root.tag=="Runner"){
                 temp = col.transform.gameObject;
-                StartCoroutine(waitForJump());
+                StartCoroutine(waitForJump(temp));
             }
             
         }
     /// <summary>
-    /// temp holds only the latest runner, so a second runner entering within two seconds makes both
-    /// coroutines change that one.
+    /// Each coroutine is handed its own runner, so a second runner entering within two seconds does
+    /// not take the first one's speed change.
     /// </summary>
-    IEnumerator waitForJump()
+    IEnumerator waitForJump(GameObject runner)
     {
-        temp.GetComponent<Animator>().SetBool("walkBool", true);
+        runner.GetComponent<Animator>().SetBool("walkBool", true);
         yield return new WaitForSeconds(2f);
-        temp.GetComponent<splineMove>().ChangeSpeed(6.5f);
+        runner.GetComponent<splineMove>().ChangeSpeed(6.5f);
     }
 }

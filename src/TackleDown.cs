@@ -53,9 +53,9 @@ public class TackleDown : MonoBehaviour {
 				dog.GetComponent<Animation>().Play("attack");
 				gameObject.GetComponent<Animator>().SetBool("caught",true);
 
-				// LevelUnlocked is written as an absolute value, not a maximum, so replaying an
-				// earlier level lowers the stored progress.
-				PlayerPrefs.SetInt("LevelUnlocked",13);
+				// LevelUnlocked is kept at its highest value, so replaying an earlier level leaves
+				// later levels unlocked.
+				PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(13, PlayerPrefs.GetInt("LevelUnlocked")));
 				levelComp.SetActive(true);
 			}
 
@@ -85,7 +85,7 @@ public class TackleDown : MonoBehaviour {
 				dog.GetComponent<Animation>().Play("attack" );
 				gameObject.GetComponent<Animator>().SetBool("caught",true);
 				
-				PlayerPrefs.SetInt("LevelUnlocked",15);
+				PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(15, PlayerPrefs.GetInt("LevelUnlocked")));
 				levelComp.SetActive(true);
 			}
 
@@ -107,7 +107,7 @@ public class TackleDown : MonoBehaviour {
 				dog.GetComponent<Animation>().Play("attack" );
 				gameObject.GetComponent<Animator>().SetBool("caught",true);
 				
-				PlayerPrefs.SetInt("LevelUnlocked",6);
+				PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(6, PlayerPrefs.GetInt("LevelUnlocked")));
 				levelComp.SetActive(true);
 			}
 
@@ -127,7 +127,7 @@ public class TackleDown : MonoBehaviour {
 				dog.GetComponent<Animation>().Play("attack");
 				gameObject.GetComponent<Animator>().SetBool("caught",true);
 				
-				PlayerPrefs.SetInt("LevelUnlocked",8);
+				PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(8, PlayerPrefs.GetInt("LevelUnlocked")));
 				levelComp.SetActive(true);
 			}
 
@@ -147,7 +147,7 @@ if(Application.loadedLevelName=="Level17"){
 				dog.GetComponent<Animation>().Play("attack");
 				gameObject.GetComponent<Animator>().SetBool("caught",true);
 				
-				PlayerPrefs.SetInt("LevelUnlocked",17);
+				PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(17, PlayerPrefs.GetInt("LevelUnlocked")));
 				levelComp.SetActive(true);
 			}
 			
@@ -208,7 +208,7 @@ if(Application.loadedLevelName=="Level17"){
 
 				// Here the value is 12; delay11, started earlier in this same trigger, stores 11
 				// when it runs.
-				PlayerPrefs.SetInt("LevelUnlocked",12);
+				PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(12, PlayerPrefs.GetInt("LevelUnlocked")));
 				levelComp.SetActive(true);
 			}
 			
@@ -232,7 +232,7 @@ if(Application.loadedLevelName=="Level17"){
 				dog.GetComponent<Animation>().Play("attack" );
 				gameObject.GetComponent<Animator>().SetBool("caught",true);
 				
-				PlayerPrefs.SetInt("LevelUnlocked",16);
+				PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(16, PlayerPrefs.GetInt("LevelUnlocked")));
 				levelComp.SetActive(true);
 			}
 
@@ -262,7 +262,7 @@ if(Application.loadedLevelName=="Level17"){
 		dog.GetComponent<Animation>().Play("attack"  );
 		gameObject.GetComponent<Animator>().SetBool("caught",true);
 		
-		PlayerPrefs.SetInt("LevelUnlocked",2);
+		PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(2, PlayerPrefs.GetInt("LevelUnlocked")));
 
 		// Reads the value straight back as a log check that the unlock was stored.
 		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
@@ -291,7 +291,7 @@ if(Application.loadedLevelName=="Level17"){
 		dog.GetComponent<Animation>().Play("attack" );
 		gameObject.GetComponent<Animator>().SetBool("caught",true);
 		
-		PlayerPrefs.SetInt("LevelUnlocked",3);
+		PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(3, PlayerPrefs.GetInt("LevelUnlocked")));
 
 		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
 		
@@ -312,7 +312,7 @@ if(Application.loadedLevelName=="Level17"){
 		dog.GetComponent<Animation>().Play("attack"  );
 		gameObject.GetComponent<Animator>().SetBool("caught",true);
 		
-		PlayerPrefs.SetInt("LevelUnlocked",4);
+		PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(4, PlayerPrefs.GetInt("LevelUnlocked")));
 
 		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
 		
@@ -334,7 +334,7 @@ if(Application.loadedLevelName=="Level17"){
 		dog.GetComponent<Animation>().Play("attack");
 		gameObject.GetComponent<Animator>().SetBool("caught",true);
 		
-		PlayerPrefs.SetInt("LevelUnlocked",5);
+		PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(5, PlayerPrefs.GetInt("LevelUnlocked")));
 
 		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
 		
@@ -357,7 +357,7 @@ if(Application.loadedLevelName=="Level17"){
 		dog.GetComponent<Animation>().Play("attack" );
 		gameObject.GetComponent<Animator>().SetBool("caught",true);
 		
-		PlayerPrefs.SetInt("LevelUnlocked",7);
+		PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(7, PlayerPrefs.GetInt("LevelUnlocked")));
 
 		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
 		
@@ -379,7 +379,7 @@ if(Application.loadedLevelName=="Level17"){
 		dog.GetComponent<Animation>().Play("attack");
 		gameObject.GetComponent<Animator>().SetBool("caught",true);
 		
-		PlayerPrefs.SetInt("LevelUnlocked",9);
+		PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(9, PlayerPrefs.GetInt("LevelUnlocked")));
 
 		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
 		
@@ -401,7 +401,7 @@ if(Application.loadedLevelName=="Level17"){
 		dog.GetComponent<Animation>().Play("attack");
 		gameObject.GetComponent<Animator>().SetBool("caught",true);
 		
-		PlayerPrefs.SetInt("LevelUnlocked",10);
+		PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(10, PlayerPrefs.GetInt("LevelUnlocked")));
 
 		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
 		
@@ -423,7 +423,7 @@ if(Application.loadedLevelName=="Level17"){
 		dog.GetComponent<Animation>().Play("attack");
 		gameObject.GetComponent<Animator>().SetBool("caught",true);
 		
-		PlayerPrefs.SetInt("LevelUnlocked",11);
+		PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(11, PlayerPrefs.GetInt("LevelUnlocked")));
 
 		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
 		
@@ -448,7 +448,7 @@ if(Application.loadedLevelName=="Level17"){
 		dog.GetComponent<Animation>().Play("attack" );
 		gameObject.GetComponent<Animator>().SetBool("caught",true);
 		
-		PlayerPrefs.SetInt("LevelUnlocked",11);
+		PlayerPrefs.SetInt("LevelUnlocked",Mathf.Max(11, PlayerPrefs.GetInt("LevelUnlocked")));
 
 		print("level unlocked : " +  PlayerPrefs.GetInt("LevelUnlocked"));
 		

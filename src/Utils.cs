@@ -58,8 +58,7 @@ public class Utils {
 		float localScaleY = obj.localScale.y;
 		
 		float scaleX =   localScaleX * 640f/960f * Screen.width / Screen.height;
-		// Uses the inverse ratio of 1.5 instead of 1/1.5, e.g. 1 becomes 2.667 at 16:9.
-		float scaleY =   localScaleY * 960f/640f * Screen.width / Screen.height;
+		float scaleY =   localScaleY * 640f/960f * Screen.width / Screen.height;
 		obj.localScale = new Vector3(scaleX,obj.localScale.y,obj.localScale.z);
 		
 		float positionX =obj.localPosition.x  * 640f/960f * Screen.width / Screen.height;
@@ -75,7 +74,7 @@ public class Utils {
 	}
 	public static float  getMultiObjectY(Transform obj){
 		float localScaleY =obj.localScale.y;
-		float scaleY =   localScaleY * 960f/640f * Screen.width / Screen.height;
+		float scaleY =   localScaleY * 640f/960f * Screen.width / Screen.height;
 		return scaleY;
 	}	
 	public static float getMultiObjPosX(float x){

@@ -438,6 +438,10 @@ namespace UnityEngine {
 		public static bool GetMouseButtonUp (int button) { return button == 0 && mouseUp; }
 	}
 
+	public static class Mathf {
+		public static int Max (int a, int b) { return Math.Max (a, b); }
+	}
+
 	public static class Screen {
 		public static int width = 800, height = 480;
 	}

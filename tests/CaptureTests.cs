@@ -79,7 +79,9 @@ public class CaptureTests {
 		Assert.True (GameObject.Find ("Prisoner").GetComponent<Animator> ().GetBool ("caught"));
 		Scene.Load ("Level11");
 		TackleDown level11 = capture (out GameObject level11Dog);
+		PlayerPrefs.SetInt ("LevelUnlocked", 16);
 		level11.gameObject.SendMessage ("OnTriggerEnter", level11Dog.GetComponent<Collider> ());
+		Assert.Equal (16, PlayerPrefs.GetInt ("LevelUnlocked"));
 		Assert.True (level11.GetComponent<Animator> ().GetBool ("caught_gun"));
 		Assert.False (GameObject.Find ("coneRenderer").GetComponent<MeshRenderer> ().enabled);
 		Assert.False (GameObject.Find ("LeftEye - crim").GetComponent<Detection_Script> ().enabled);

@@ -150,16 +150,21 @@ public class FailTests {
 	public void aRunnerEnteringTheRunTriggerWalksAndSpeedsUpTwoSecondsLater () {
 		Scene.Load ("Level04");
 		RunTrigger trigger = Scene.Add<RunTrigger> ("Run Trigger");
-		GameObject runner = Scene.Make ("Prisoner");
-		runner.tag = "Runner";
-		runner.AddComponent<Animator> ();
-		splineMove path = runner.AddComponent<splineMove> ();
+		GameObject[] runners = { Scene.Make ("Prisoner"), Scene.Make ("Prisoner 2") };
+		foreach (GameObject runner in runners) {
+			runner.tag = "Runner";
+			runner.AddComponent<Animator> ();
+			runner.AddComponent<splineMove> ();
+		}
 		Host.Frame ();
-		trigger.gameObject.SendMessage ("OnTriggerEnter", runner.AddComponent<Collider> ());
-		Assert.True (runner.GetComponent<Animator> ().GetBool ("walkBool"));
-		Host.Run (1.9f);
-		Assert.Equal (5, path.speed);
+		trigger.gameObject.SendMessage ("OnTriggerEnter", runners [0].AddComponent<Collider> ());
+		Assert.True (runners [0].GetComponent<Animator> ().GetBool ("walkBool"));
+		Host.Run (1);
+		trigger.gameObject.SendMessage ("OnTriggerEnter", runners [1].AddComponent<Collider> ());
+		Host.Run (0.9f);
+		Assert.Equal (5, runners [0].GetComponent<splineMove> ().speed);
 		Host.Run (0.2f);
-		Assert.Equal (6.5f, path.speed);
+		Assert.Equal (6.5f, runners [0].GetComponent<splineMove> ().speed);
+		Assert.Equal (5, runners [1].GetComponent<splineMove> ().speed);
 	}
 }

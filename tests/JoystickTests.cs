@@ -37,21 +37,27 @@ public class JoystickTests {
 	}
 
 	[Fact]
-	public void touchJoystickResetsWhenTheFirstTouchLeavesTheLeftQuarterAndIgnoresInputWhilePaused () {
+	public void touchJoystickFollowsItsOwnFingerResetsPastTheLeftQuarterAndIgnoresInputWhilePaused () {
 		Scene.Load ("Level01");
 		PlayerJoyStick stick = joystick<PlayerJoyStick> (out GameObject dog);
 		Input.touches = new[] { touch (300, 100), touch (80, 130, 1) };
 		Host.Frame ();
+		Assert.Equal (0.25f, stick.transform.position.y, 4);
+		Input.touches = new[] { touch (80, 100, 1) };
+		Host.Frame ();
+		Assert.Equal (100 / 480f, stick.transform.position.y, 4);
+		Input.touches = new[] { touch (300, 100, 1) };
+		Host.Frame ();
 		Assert.Equal (new Vector3 (0.1f, 0.2f, 0), stick.transform.position);
 		Assert.True (dog.animation.IsPlaying ("idle"));
-		Assert.Equal (Vector3.zero, dog.transform.position);
 		Input.touches = new Touch[0];
 		Host.Frame ();
+		Vector3 at = dog.transform.position;
 		StaticVariables.game_Pause = true;
 		Input.touches = new[] { touch (80, 130) };
 		Host.Run (0.5f);
 		Assert.False (stick.isJoyStickTouched);
-		Assert.Equal (Vector3.zero, dog.transform.position);
+		Assert.Equal (at, dog.transform.position);
 	}
 
 	[Fact]

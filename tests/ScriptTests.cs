@@ -98,6 +98,7 @@ public class ScriptTests {
 		Utils.makeMultiresObject (box);
 		Assert.Equal (new Vector3 (1.18519f, 2, 1), box.localScale);
 		Assert.Equal (new Vector3 (3.55556f, 4, 5), box.localPosition);
+		Assert.Equal (2.37037f, Utils.getMultiObjectY (box), 4);
 		Screen.width = 1600;
 		Screen.height = 960;
 		GUITexture texture = Scene.Add<GUITexture> ("Button");
