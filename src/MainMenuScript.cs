@@ -14,11 +14,11 @@ public class MainMenuScript : MonoBehaviour,IGSSInAppPurchases {
 	public GameObject outAnim,InnAnim;
 	IEnumerator startLoadingScreen(){
 		
-		UnityEngine.MonoBehaviour.print("start of wait");
+		print("start of wait");
 		loadingScreen.GetComponent<Image> ().enabled = true;
 		yield return new WaitForSeconds (2f);
 		loadingScreen.GetComponent<Image> ().enabled = false;
-		UnityEngine.MonoBehaviour.print("End of wait");
+		print("End of wait");
 	}
 	void Awake(){
         // Resets the time scale in case the game was left paused while coming back to the menu.
