@@ -7,7 +7,6 @@ using SWS;
 /// after two seconds.
 /// </summary>
 public class RunTrigger : MonoBehaviour {
-	GameObject temp;
 	// Use this for initialization
 	void Start () {
 	
@@ -20,8 +19,7 @@ public class RunTrigger : MonoBehaviour {
     void OnTriggerEnter (Collider col)
     {
 		    if(col.transform.root.tag=="Runner"){
-                temp = col.transform.gameObject;
-                StartCoroutine(waitForJump(temp));
+                StartCoroutine(waitForJump(col.transform.gameObject));
             }
             
         }
