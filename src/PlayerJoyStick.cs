@@ -80,7 +80,7 @@ public class PlayerJoyStick : MonoBehaviour
                 if (watchedTouch().position.x < Screen.width / 4)
                 {
                     joyTrans.position = moveJoyStick();
-                    moveHorseWithRotation();
+                    movePlayerWithRotation();
                 }
                 else
                 {
@@ -172,7 +172,7 @@ public class PlayerJoyStick : MonoBehaviour
         player.animation.Play(AnimationClipsWalk[animIndexX]);
     }
 
-    public void moveHorseWithRotation()
+    public void movePlayerWithRotation()
     {
         // Turn rate grows with sideways stick offset; at full sideways offset 0.05 with speed 3 it
         // is 2.25 per frame.

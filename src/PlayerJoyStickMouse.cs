@@ -112,7 +112,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
             {
               
                 joyTrans.position = moveJoyStick();
-                moveHorseWithRotation();
+                movePlayerWithRotation();
                 
                     }
                     else
@@ -184,7 +184,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
          player.animation.Play(AnimationClipsWalk[animIndexX]);
     }
 
-    public void moveHorseWithRotation()
+    public void movePlayerWithRotation()
     {
         player.Rotate(player.up * joyDelta.z * speed*10);
         // Going backward ignores playerSpeed and speed and moves a fixed 10 units per second in
