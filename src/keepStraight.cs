@@ -6,6 +6,6 @@ public class keepStraight : MonoBehaviour {
 	/// Clears the rotation every frame so the object stays upright whatever its parent does.
 	/// </summary>
 	void  Update (){
-		transform.eulerAngles = new Vector3(0,0,0);
+		transform.eulerAngles = Vector3.zero;
 	}
 }
